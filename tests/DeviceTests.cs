@@ -78,6 +78,7 @@ namespace Tests
             string[] sent = Devices.Sent(() => hid.SendOut("SentMouseCommand"), 1);
             Assert.StartsWith("mouse 00-09-00-02-01-10-03-F0-04-00", sent.Single());
             Assert.Equal(unchecked((byte)(0x09 + 2 + 1 + 0x10 + 3 + 0xF0 + 4)), Devices.Bytes(sent[0])[64]);
+            Assert.Equal(sent, Devices.Sent(() => hid.SendOut("SentMouseHook"), 1));
 
             report = Devices.Bytes(Devices.Sent(() => hid.SendOut("Default"), 1).Single());
             Assert.Equal(new byte[] { 0x00, 0x0A, 0x00 }, report.Take(3));
@@ -88,7 +89,8 @@ namespace Tests
         public void MacroAndRelationRequestsAreSentAndLogged()
         {
             FindHIDBLL hid = Devices.Start(0, "English");
-            MacroList macro = new MacroList { Mode = 2 };
+            MacroList macro = new MacroList { KeyIndex = 9, AccessLen = 0x10, Mode = 2 };
+            macro.CmdList.AddRange(new[] { 1, 2, 3 });
             byte[] power = new byte[65];
             power[1] = FindHIDBLL.MACRO_OPERATE_AUTHORITY;
             var requests = new (Action send, string report)[]
@@ -104,6 +106,9 @@ namespace Tests
                 (() => hid.MacroPower(power, 0), "keyboard 00-01-00"),
                 (() => hid.MouseMacroGetInfo(8), "mouse 00-0B-00"),
                 (() => hid.MouseMacroPower(power), "mouse 00-01-00"),
+                (() => hid.MacroPower(ref macro), "keyboard 01-09-00-03-00"),
+                (() => hid.MacroDown(ref macro), "keyboard 02-09-10-03-00"),
+                (() => hid.MacroDel(ref macro), "keyboard 03-09-00"),
             };
             foreach (var request in requests)
             {

@@ -80,6 +80,13 @@ namespace Tests
             entity.RFID = 0xFE;
             entity.RFNormal_key = 0x05;
             Assert.Equal("B", hid.CombinedkeyToText(entity, 1));
+
+            entity.RFID = 0xFD;
+            entity.RFSpecial_key = 0x02;
+            Assert.Equal("LShift+B", hid.CombinedkeyToText(entity, 1));
+
+            entity.RFNormal_key = 0;
+            Assert.Equal("LShift", hid.CombinedkeyToText(entity, 1));
         }
 
         [Fact]

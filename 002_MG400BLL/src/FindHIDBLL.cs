@@ -469,7 +469,7 @@ namespace MG400BLL
                     break;
 
                 case "SentMouseHook":
-                     
+                    this.SentMouseHookMethod();
                     break;
 
                 case "Default":
@@ -683,12 +683,12 @@ namespace MG400BLL
                     {
                         if (entity.RFNormal_key == 0)
                         {
-                            returnstr = SpecilaCodeTotext(entity.RFNormal_key);
+                            returnstr = SpecilaCodeTotext(entity.RFSpecial_key);
                             returnstr = returnstr.Substring(0, returnstr.Length - 1);
                         }
                         else
                         {
-                            returnstr = SpecilaCodeTotext(entity.RFNormal_key) + KeyCodeIndex.myDictionary[entity.RFNormal_key];
+                            returnstr = SpecilaCodeTotext(entity.RFSpecial_key) + KeyCodeIndex.myDictionary[entity.RFNormal_key];
                         }
                     }
 
@@ -863,8 +863,7 @@ namespace MG400BLL
         /// </summary>
         public void MacroPower(ref MacroList macro)
         {
-            // This buffer is filled but never sent. SendBuf[1] is assigned twice, so only KeyIndex
-            // remains.
+            // SendBuf[1] is assigned twice, so only KeyIndex remains.
             byte[] SendBuf = new byte[64];
             SendBuf[0] = FindHIDBLL.MACRO_OPERATE_AUTHORITY;
             SendBuf[1] = FindHIDBLL.MACRO_DOWN;
@@ -873,6 +872,8 @@ namespace MG400BLL
             // count of 0x23 gives 0x20 and 0x03.
             SendBuf[2] = (byte)(macro.CmdList.Count & 0xf0);
             SendBuf[3] = (byte)(macro.CmdList.Count & 0x0f);
+            bool m = this._myHid.SendToDevice64(SendBuf, false, 0);
+            this.CountStr("申请宏操作权限:", SendBuf, m);
         }
 
         /// <summary>
@@ -888,6 +889,8 @@ namespace MG400BLL
             SendBuf[1] = (byte)macro.KeyIndex;
             SendBuf[2] = (byte)(len & 0xf0);
             SendBuf[3] = (byte)(len & 0x0f);
+            bool m = this._myHid.SendToDevice64(SendBuf, false, 0);
+            this.CountStr("下载宏:", SendBuf, m);
         }
 
         /// <summary>
@@ -898,6 +901,8 @@ namespace MG400BLL
             byte[] SendMacro = new byte[64];
             SendMacro[0] = FindHIDBLL.MACRO_DELET;
             SendMacro[1] = (byte)macro.KeyIndex;
+            bool m = this._myHid.SendToDevice64(SendMacro, false, 0);
+            this.CountStr("删除宏:", SendMacro, m);
         }
 
         public void MacroSize(int tag)

@@ -12,5 +12,6 @@ namespace Common
         public byte USBSpecial_key;
         public byte RFID;
         public byte RFNormal_key;
+        public byte RFSpecial_key;
     }
 }
