@@ -97,6 +97,7 @@ namespace Tests
             Assert.Equal(30, name.Length);
             Assert.Equal(new byte[] { 0x00, 0x41, 0x00, 0x62, 0x4E, 0x2D, 0x00 }, name.Take(7));
             Assert.Equal("Ab中", hid.ByteTOWore(name));
+            Assert.Equal("ABCDEFGHIJKLMNO", hid.ByteTOWore(hid.Changecode("ABCDEFGHIJKLMNOP")));
         }
     }
 }

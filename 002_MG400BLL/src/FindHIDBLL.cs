@@ -794,6 +794,10 @@ namespace MG400BLL
             {
                 returnstr += RALTText; //"右Alt+";
             }
+            if (sp.Substring(0, 1) == "1")
+            {
+                returnstr += "Win+";
+            }
             return returnstr;
         }
 
@@ -810,7 +814,7 @@ namespace MG400BLL
             string s2 = "";
             if (!string.IsNullOrEmpty(ss))
             {
-                for (int i = 0; i < ss.Length; i++)
+                for (int i = 0; i < ss.Length && i < s.Length / 2; i++)
                 {
                     int strAcsii = Convert.ToInt32(ss[i]);
                     s1 = strAcsii.ToString("x");
