@@ -385,10 +385,10 @@ namespace MG400BLL
 
                 case "SetMode":
                     
-                    byte[] _mybyte = new byte[65];
+                    byte[] mybyteSetMode = new byte[65];
                     _myProtocol.SetType = 1;
-                    _myProtocol.GetProtocl("SetMode",_mybyte);
-                    returnbool=_myHid.SendToDevice64(_mybyte, false, 0);
+                    _myProtocol.GetProtocl("SetMode",mybyteSetMode);
+                    returnbool=_myHid.SendToDevice64(mybyteSetMode, false, 0);
                     // Waits 60 ms after SetMode before returning, so the next command is not sent
                     // straight on top of it.
                     System.Threading.Thread.Sleep(60);
@@ -396,20 +396,20 @@ namespace MG400BLL
                     break;
 
                 case "GetMode":
-                    byte[] _mybyteGetMode = new byte[65];
+                    byte[] mybyteGetMode = new byte[65];
                     // GetMode reuses the SetMode frame, with SetType 2 in place of the 1 used by
                     // SetMode.
                     _myProtocol.SetType = 2;
                     _myProtocol.Mode = 1;
-                    _myProtocol.GetProtocl("SetMode", _mybyteGetMode);
-                    returnbool = _myHid.SendToDevice64(_mybyteGetMode, false, 0);
+                    _myProtocol.GetProtocl("SetMode", mybyteGetMode);
+                    returnbool = _myHid.SendToDevice64(mybyteGetMode, false, 0);
           
                     break;
 
                 case "ClearAll":
-                    byte[] _mybyteClearAll = new byte[65];
-                    _myProtocol.GetProtocl("ClearAll",_mybyteClearAll);
-                    returnbool = _myHid.SendToDevice64(_mybyteClearAll, false, 0);
+                    byte[] mybyteClearAll = new byte[65];
+                    _myProtocol.GetProtocl("ClearAll",mybyteClearAll);
+                    returnbool = _myHid.SendToDevice64(mybyteClearAll, false, 0);
                     // After a successful clear, waits 100 ms and then sends FLASHSelect. If the
                     // clear fails, FLASHSelect is not sent.
                     if (returnbool)
@@ -420,9 +420,9 @@ namespace MG400BLL
                     break;
 
                 case "ClearGKey":
-                    byte[] mybyteClearAll = new byte[65];
-                    _myProtocol.GetProtocl("ClearGKey",mybyteClearAll);
-                    returnbool = _myHid.SendToDevice64(mybyteClearAll, false, 0);
+                    byte[] mybyteClearGKey = new byte[65];
+                    _myProtocol.GetProtocl("ClearGKey",mybyteClearGKey);
+                    returnbool = _myHid.SendToDevice64(mybyteClearGKey, false, 0);
                     if (returnbool)
                     {
                         System.Threading.Thread.Sleep(100);
@@ -451,16 +451,16 @@ namespace MG400BLL
                     break;
 
                 case "AskSpace":
-                    byte[] mybyte1 = new byte[65];
-                    _myMouseProtocol.MouseGetProtocl("AskSpace",mybyte1);
+                    byte[] mybyteAskSpace = new byte[65];
+                    _myMouseProtocol.MouseGetProtocl("AskSpace",mybyteAskSpace);
                     // The mouse ByteSum field is written little-endian into bytes 3 and 4. The
                     // checksum over the whole report is then placed in byte 64.
-                    mybyte1[3] = (byte)_myMouseProtocol.ByteSum;
-                    mybyte1[4] = (byte)(_myMouseProtocol.ByteSum>>8);
-                    mybyte1[64] = (byte)this.byteSum(mybyte1);
+                    mybyteAskSpace[3] = (byte)_myMouseProtocol.ByteSum;
+                    mybyteAskSpace[4] = (byte)(_myMouseProtocol.ByteSum>>8);
+                    mybyteAskSpace[64] = (byte)this.byteSum(mybyteAskSpace);
                     // The last argument is 1 for mouse-bound reports and 0 for keyboard-bound
                     // reports throughout this class.
-                    this._myHid.SendToDevice64(mybyte1, false, 1);
+                    this._myHid.SendToDevice64(mybyteAskSpace, false, 1);
 
                     break; 
 
@@ -473,10 +473,10 @@ namespace MG400BLL
                     break;
 
                 case "Default":
-                    byte[] mybyte = new byte[65];
-                    _myMouseProtocol.MouseGetProtocl("Default",mybyte);
-                    mybyte[64] = (byte)this.byteSum(mybyte);
-                    this._myHid.SendToDevice64(mybyte, false, 1);
+                    byte[] mybyteDefault = new byte[65];
+                    _myMouseProtocol.MouseGetProtocl("Default",mybyteDefault);
+                    mybyteDefault[64] = (byte)this.byteSum(mybyteDefault);
+                    this._myHid.SendToDevice64(mybyteDefault, false, 1);
                     break;
                 default:
                     break;
@@ -487,7 +487,7 @@ namespace MG400BLL
         private void SentMouseHookMethod()
         {
           
-                System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(myMethod));
+                System.Threading.Thread th = new System.Threading.Thread(new System.Threading.ThreadStart(SentMouseHookThread));
                 th.Start();
 
         }
@@ -495,7 +495,7 @@ namespace MG400BLL
         /// Thread entry for SentMouseHookMethod. It runs SentMouseCmd off the calling thread, and
         /// myMList is read without locking.
         /// </summary>
-        private void myMethod()
+        private void SentMouseHookThread()
         {
             this.SentMouseCmd();
         }
