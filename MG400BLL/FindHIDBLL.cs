@@ -112,7 +112,6 @@ namespace MG400BLL
         /// <returns></returns>
         public byte KeyValueToIndex(byte tem)
         {
-            byte index = 0;
             switch (tem)
             {
 
@@ -334,10 +333,7 @@ namespace MG400BLL
                 default:
                     break;
             }
-            // OR-ing a value with itself leaves it unchanged, so index is still 0 here. Every
-            // mapped key has already returned inside the switch.
-            index = (byte)(index | index);
-            return index;
+            return 0;
         }
 
         #endregion
@@ -810,19 +806,13 @@ namespace MG400BLL
         {
             byte[] s = new byte[30];
             string ss = text.Trim();
-            string s1 = "";
-            string s2 = "";
             if (!string.IsNullOrEmpty(ss))
             {
                 for (int i = 0; i < ss.Length && i < s.Length / 2; i++)
                 {
-                    int strAcsii = Convert.ToInt32(ss[i]);
-                    s1 = strAcsii.ToString("x");
-                      strAcsii = Convert.ToInt32(ss[i]);
-                    s2 = strAcsii.ToString();
-                    
-                    s[i * 2] = (byte)(Convert.ToInt32(s2) >> 8);
-                    s[i * 2 + 1] = (byte)(Convert.ToInt32(s2));
+                    int charCode = Convert.ToInt32(ss[i]);
+                    s[i * 2] = (byte)(charCode >> 8);
+                    s[i * 2 + 1] = (byte)charCode;
                 }
             }
             return s;
