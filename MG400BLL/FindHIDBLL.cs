@@ -92,7 +92,7 @@ namespace MG400BLL
         public int ToIndex(byte code)
         {
             byte index = 0;
-            if (this.SpecialKey.Exists(var => var == code))
+            if (this.SpecialKey.Exists(key => key == code))
             {
                 index = KeyCodeIndex.CodeToIndex(this.ConvertToSpecialIndex(code));
             }
@@ -108,11 +108,11 @@ namespace MG400BLL
         /// <summary>
         /// 转换成KEYValue对应的Index
         /// </summary>
-        /// <param name="tem"></param>
+        /// <param name="keyCode"></param>
         /// <returns></returns>
-        public byte KeyValueToIndex(byte tem)
+        public byte KeyValueToIndex(byte keyCode)
         {
-            switch (tem)
+            switch (keyCode)
             {
 
                 #region A-Z
@@ -756,41 +756,41 @@ namespace MG400BLL
 
             // The binary string is left-padded to 8 characters so that index 7 is bit 0. For
             // example, 5 becomes "00000101", giving LCtrl and LAlt.
-            string sp = System.Convert.ToString(code, 2);
-            for (int i = sp.Length; i < 8; i++)
+            string bits = System.Convert.ToString(code, 2);
+            for (int i = bits.Length; i < 8; i++)
             {
-                sp = "0" + sp;
+                bits = "0" + bits;
             }
 
-            if (sp.Substring(7, 1) == "1")
+            if (bits.Substring(7, 1) == "1")
             {
                 returnstr += LCtrlText; //"左Ctrl+";
             }
-            if (sp.Substring(6, 1) == "1")
+            if (bits.Substring(6, 1) == "1")
             {
                 returnstr += LShiftText; //"左Shift+";
             }
-            if (sp.Substring(5, 1) == "1")
+            if (bits.Substring(5, 1) == "1")
             {
                 returnstr += LALTText; //"左Alt+";
             }
-            if (sp.Substring(4, 1) == "1")
+            if (bits.Substring(4, 1) == "1")
             {
                 returnstr += "Win+";
             }
-            if (sp.Substring(3, 1) == "1")
+            if (bits.Substring(3, 1) == "1")
             {
                 returnstr += RCtrlText; //"右Ctrl+";
             }
-            if (sp.Substring(2, 1) == "1")
+            if (bits.Substring(2, 1) == "1")
             {
                 returnstr += RShiftText; //"右Shift+";
             }
-            if (sp.Substring(1, 1) == "1")
+            if (bits.Substring(1, 1) == "1")
             {
                 returnstr += RALTText; //"右Alt+";
             }
-            if (sp.Substring(0, 1) == "1")
+            if (bits.Substring(0, 1) == "1")
             {
                 returnstr += "Win+";
             }
@@ -804,18 +804,18 @@ namespace MG400BLL
         /// <returns></returns>
         public byte[] Changecode(string text)
         {
-            byte[] s = new byte[30];
-            string ss = text.Trim();
-            if (!string.IsNullOrEmpty(ss))
+            byte[] namebyte = new byte[30];
+            string name = text.Trim();
+            if (!string.IsNullOrEmpty(name))
             {
-                for (int i = 0; i < ss.Length && i < s.Length / 2; i++)
+                for (int i = 0; i < name.Length && i < namebyte.Length / 2; i++)
                 {
-                    int charCode = Convert.ToInt32(ss[i]);
-                    s[i * 2] = (byte)(charCode >> 8);
-                    s[i * 2 + 1] = (byte)charCode;
+                    int charCode = Convert.ToInt32(name[i]);
+                    namebyte[i * 2] = (byte)(charCode >> 8);
+                    namebyte[i * 2 + 1] = (byte)charCode;
                 }
             }
-            return s;
+            return namebyte;
         }
 
         /// <summary>
@@ -825,29 +825,29 @@ namespace MG400BLL
         /// </summary>
         public string ByteTOWore(byte[] namebyte)
         {
-            ArrayList arry1 = new ArrayList();
+            ArrayList hexCodes = new ArrayList();
             string returnstr = "";
             for (int i = 0; i < namebyte.Length / 2; i++)
             {
-                string f1 = namebyte[i * 2].ToString("x");
-                string f2 = namebyte[i * 2 + 1].ToString("x");
-                if (f2.Length == 1)
+                string high = namebyte[i * 2].ToString("x");
+                string low = namebyte[i * 2 + 1].ToString("x");
+                if (low.Length == 1)
                 {
-                    f2 = "0" + f2;
+                    low = "0" + low;
                 }
-                if (f1.Length == 1)
+                if (high.Length == 1)
                 {
-                    f1 = "0" + f1;
+                    high = "0" + high;
                 }
-                string m1 = f1 + f2;
-                if (m1 != "0000")
+                string hexCode = high + low;
+                if (hexCode != "0000")
                 {
-                    arry1.Add(m1);
+                    hexCodes.Add(hexCode);
                 }
             }
-            for (int i = 0; i < arry1.Count; i++)
+            for (int i = 0; i < hexCodes.Count; i++)
             {
-                returnstr += (char)int.Parse(arry1[i].ToString(), System.Globalization.NumberStyles.HexNumber);
+                returnstr += (char)int.Parse(hexCodes[i].ToString(), System.Globalization.NumberStyles.HexNumber);
             }
             return returnstr;
         }
@@ -965,9 +965,9 @@ namespace MG400BLL
         {
 
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
-            foreach (byte tt in data)
+            foreach (byte value in data)
             {
-                sb.Append(tt + " ");
+                sb.Append(value + " ");
             }
             Debug.WriteLine(str + sb.ToString() + " " + ok);
 

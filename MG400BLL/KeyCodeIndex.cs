@@ -37,12 +37,12 @@ namespace MG400BLL
         /// <summary>
         /// Replaces data with a freshly allocated 128-byte array, so the caller's variable ends up
         /// pointing at the new table and any array it held before is left untouched. To make
-        /// CodeToIndex see the result, pass keycode_table itself by ref. An isType of 0 selects the
+        /// CodeToIndex see the result, pass keycode_table itself by ref. A layout of 0 selects the
         /// first layout and every other value selects the second.
         /// </summary>
-        public static void InitCode(ref byte[] data, int isType)
+        public static void InitCode(ref byte[] data, int layout)
         {
-            if(isType == 0)
+            if(layout == 0)
             {
                 // Eight lines of sixteen values, matching ROWS and COLUMNS, for 8 x 16 = 128
                 // slots. RES (0) marks a slot with no key. A key code can therefore sit at only
@@ -82,12 +82,12 @@ namespace MG400BLL
         /// string "English" gives English modifier labels; any other value, null included, gives
         /// the Chinese ones.
         /// </summary>
-        public static void FindCode(int isType,String lan)
+        public static void FindCode(int layout,String lan)
         {//根据语言包切换语言
             // The two branches label mostly the same codes in a different order. They differ in
             // these ways: only this branch has 0xAC, 0x31 and G1 to G6 (0xF0 to 0xF5), and 0x36
             // and 0x37 read "," and "." here but "<" and ">" in the other branch.
-            if (isType == 0)
+            if (layout == 0)
             {
                 //function//
                 myDictionary.Add(0x35, "半/全");
@@ -440,13 +440,13 @@ namespace MG400BLL
         /// <summary>
         /// Returns the position of the first slot holding code. When code is absent, FindIndex
         /// gives -1, which the unchecked byte cast turns into 255, so callers see 255 rather than a
-        /// negative index. Code 0 matches the first RES slot: 1 after InitCode with isType 0, 0
+        /// negative index. Code 0 matches the first RES slot: 1 after InitCode with layout 0, 0
         /// with any other value. Reads keycode_table, so that field must be filled first or
         /// FindIndex throws ArgumentNullException.
         /// </summary>
         public static byte CodeToIndex(byte code)
         {
-            return (Byte)Array.FindIndex(keycode_table, var => var == code);
+            return (Byte)Array.FindIndex(keycode_table, key => key == code);
         }
 
     }
